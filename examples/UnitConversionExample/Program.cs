@@ -53,9 +53,9 @@ namespace UnitConversionExample
             {
                 pUnits.Add(new CUnitConversion());
             }
-            pUnits[(int)aeQuantities[0]] = new CUnitConversion { sLabel = sTempLabel, sFormat = "0.0" };
-            pUnits[(int)aeQuantities[1]] = new CUnitConversion { sLabel = sMassFlowLabel, flFactor = flMassFlowFactor, sFormat = "0.000" };
-            pUnits[(int)aeQuantities[2]] = new CUnitConversion { sLabel = sLengthLabel, flFactor = flLengthFactor, sFormat = "0.00" };
+            pUnits[(int)CMeasUnitSystem.eUNITS.TEMP_U] = new CUnitConversion { sLabel = sTempLabel, sFormat = "0.0" };
+            pUnits[(int)CMeasUnitSystem.eUNITS.MASS_FLOW_U] = new CUnitConversion { sLabel = sMassFlowLabel, flFactor = flMassFlowFactor, sFormat = "0.000" };
+            pUnits[(int)CMeasUnitSystem.eUNITS.MEDIUM_LENGTH_U] = new CUnitConversion { sLabel = sLengthLabel, flFactor = flLengthFactor, sFormat = "0.00" };
             return pUnits;
         }
     }
