@@ -91,11 +91,11 @@ namespace CLMeasUnitSystem
                 {
                     // wandel zunaechst in Kelvin um
                     if (psUNITSC[iFrom][iWhat].sLabel.IndexOf("C") > -1)
-                        dblTemp = (double)(dblOld + 273.15f);
+                        dblTemp = dblOld + 273.15f;
                     else if (psUNITSC[iFrom][iWhat].sLabel.IndexOf("K") > -1)
                         dblTemp = dblOld;
                     else if (psUNITSC[iFrom][iWhat].sLabel.IndexOf("F") > -1)
-                        dblTemp = (double)((dblOld - 32) / 1.8f) + 273.15f;
+                        dblTemp = (dblOld - 32) / 1.8f + 273.15f;
                     else
                     {
                         lngError = 1;
@@ -110,7 +110,7 @@ namespace CLMeasUnitSystem
                     else if (psUNITSC[iTo][iWhat].sLabel.IndexOf("K") > -1)
                         dblResult = dblTemp;
                     else if (psUNITSC[iTo][iWhat].sLabel.IndexOf("F") > -1)
-                        dblResult = (double)((dblTemp - 273.15f) * 1.8f + 32);
+                        dblResult = (dblTemp - 273.15f) * 1.8f + 32;
                 }
                 else
                     dblResult = dblOld * psUNITSC[iFrom][iWhat].flFactor / psUNITSC[iTo][iWhat].flFactor;
