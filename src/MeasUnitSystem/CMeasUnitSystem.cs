@@ -87,7 +87,7 @@ namespace CLMeasUnitSystem
                     return dblUnitConversion;
                 }
 
-                if (iWhat == 1) // Temperature
+                if (iWhat == (int)eUNITS.TEMP_U)
                 {
                     // wandel zunaechst in Kelvin um
                     if (psUNITSC[iFrom][iWhat].sLabel.IndexOf("C") > -1)
