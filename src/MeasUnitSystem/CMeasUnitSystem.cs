@@ -115,8 +115,7 @@ namespace CLMeasUnitSystem
                 else
                     dblResult = dblOld * psUNITSC[iFrom][iWhat].flFactor / psUNITSC[iTo][iWhat].flFactor;
 
-                dblUnitConversion = dblResult;
-                return dblUnitConversion;
+                return dblResult;
             }
             catch (Exception ex)
             {
